@@ -1,0 +1,86 @@
+using System;
+
+using UnityEngine;
+
+[Serializable]
+public class scaleCounter2D : MonoBehaviour
+{
+	public bool flagStartScaleDown;
+
+	public float curScale;
+
+	public float scaleFactor;
+
+	public scaleCounter2D()
+	{
+		curScale = 250;
+		scaleFactor = 0.006f;
+	}
+
+	public virtual new void Update()
+	{
+		// curScale is never changed here, so once started the text keeps drifting right and fading
+		// every frame until flagStopScale is called.
+		if (flagStartScaleDown)
+		{
+			if (!(curScale <= 0))
+			{
+				float newX = transform.position.x + scaleFactor;
+				Vector3 position = transform.position;
+				position.x = newX;
+				transform.position = position;
+				// Alpha drops by 0.012 per frame, so full alpha fades out in about 83 frames.
+				float newAlpha = guiText.material.color.a - scaleFactor * 2;
+				Color color = guiText.material.color;
+				color.a = newAlpha;
+				guiText.material.color = color;
+			}
+		}
+	}
+
+	public virtual new void flagStartScale(string curText)
+	{
+		guiText.text = curText;
+		guiText.fontSize = 250;
+		Vector3 position = transform.position;
+		position.y = 0.5f;
+		transform.position = position;
+		position = transform.position;
+		position.x = 0.6f;
+		transform.position = position;
+		Color color = guiText.material.color;
+		color.a = 1;
+		guiText.material.color = color;
+		flagStartScaleDown = true;
+		// "YOU ROCK!" uses a smaller font, starts further left, and gets alpha 2, so it stays
+		// fully visible for longer before the fade brings it below 1.
+		if ("YOU ROCK!" == curText)
+		{
+			guiText.fontSize = 70;
+			position = transform.position;
+			position.y = 0.5f;
+			transform.position = position;
+			position = transform.position;
+			position.x = 0.2f;
+			transform.position = position;
+			color = guiText.material.color;
+			color.a = 2;
+			guiText.material.color = color;
+		}
+	}
+
+	/// <summary>
+	/// Moves the text off screen and stops the per-frame drift and fade.
+	/// </summary>
+	public virtual new void flagStopScale()
+	{
+		Vector3 position = transform.position;
+		position.y = -30;
+		transform.position = position;
+		flagStartScaleDown = false;
+	}
+
+	public virtual new void Main()
+	{
+	}
+}
