@@ -59,9 +59,9 @@ public class resolution : MonoBehaviour
 		// Waits two frames before routing, so objects in the scene finish Awake and Start first.
 		yield return null;
 		yield return null;
-		// The _small suffix is only picked on the LAGscreen, and only when the width is under 480;
-		// every other scene keeps _large.
-		if (LAGscreen && Screen.width < 480)
+		// The _small suffix is picked on every scene whose width is under 480; only the LAGscreen
+		// moves BlackGUITexture.
+		if (Screen.width < 480)
 		{
 			res = "_small";
 			if (LAGscreen)

@@ -35,10 +35,12 @@ public class revMob : MonoBehaviour
 
 	public virtual new IEnumerator Start()
 	{
-		// Destroy takes effect after this frame, so the start-screen check below still runs once
-		// even when ads are off.
+		// With ads off the behaviour removes itself and shows nothing.
 		if (EncryptedPlayerPrefs.GetInt("DONTSHOWADS") == 1)
+		{
 			Destroy((revMob)GetComponent(typeof(revMob)));
+			yield break;
+		}
 		if ("START_large" == Application.loadedLevelName || "START_small" == Application.loadedLevelName)
 			showAdsOnStartScreen();
 		yield return new WaitForSeconds(6);
