@@ -333,12 +333,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
-
-		public static int seed
-		{
-			set { random = new System.Random(value); }
-		}
+		static readonly System.Random random = new System.Random();
 
 		public static int Range(int min, int max)
 		{
