@@ -3,8 +3,6 @@ using System.Collections;
 
 using UnityEngine;
 
-using Object = UnityEngine.Object;
-
 [Serializable]
 public class resolution : MonoBehaviour
 {
@@ -78,7 +76,7 @@ public class resolution : MonoBehaviour
 			Application.LoadLevel("START" + res);
 			yield break;
 		}
-		if ((Object)GameObject.Find("mdManager"))
+		if (GameObject.Find("mdManager"))
 		{
 			md = GameObject.Find("mdManager");
 			mdScript = (mdManager)md.GetComponent("mdManager");

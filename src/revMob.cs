@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 
 [Serializable]
@@ -38,7 +37,7 @@ public class revMob : MonoBehaviour
 		// With ads off the behaviour removes itself and shows nothing.
 		if (EncryptedPlayerPrefs.GetInt("DONTSHOWADS") == 1)
 		{
-			Destroy((revMob)GetComponent(typeof(revMob)));
+			Destroy(GetComponent(typeof(revMob)));
 			yield break;
 		}
 		if ("START_large" == Application.loadedLevelName || "START_small" == Application.loadedLevelName)
@@ -120,7 +119,7 @@ public class revMob : MonoBehaviour
 				yield return new WaitForSeconds(0.1f);
 				// Background music is stopped before the video and started again in
 				// OnVideoFinished.
-				if ((Object)GameObject.Find("BGMusic"))
+				if (GameObject.Find("BGMusic"))
 					GameObject.Find("BGMusic").audio.Stop();
 				AdColony.ShowVideoAd("YOUR_ADCOLONY_ZONE_ID");
 			}
@@ -158,7 +157,7 @@ public class revMob : MonoBehaviour
 				AdColony.OnVideoFinished = OnVideoFinished;
 				if (AdColony.IsVideoAvailable("YOUR_ADCOLONY_ZONE_ID"))
 				{
-					if ((Object)GameObject.Find("BGMusic"))
+					if (GameObject.Find("BGMusic"))
 						GameObject.Find("BGMusic").audio.Stop();
 					AdColony.ShowVideoAd("YOUR_ADCOLONY_ZONE_ID");
 				}
@@ -198,7 +197,7 @@ public class revMob : MonoBehaviour
 		AdColony.OnVideoFinished = OnVideoFinished;
 		if (AdColony.IsVideoAvailable("YOUR_ADCOLONY_ZONE_ID"))
 		{
-			if ((Object)GameObject.Find("BGMusic"))
+			if (GameObject.Find("BGMusic"))
 				GameObject.Find("BGMusic").audio.Stop();
 			AdColony.ShowVideoAd("YOUR_ADCOLONY_ZONE_ID");
 		}
@@ -224,7 +223,7 @@ public class revMob : MonoBehaviour
 	public virtual void OnVideoFinished(bool wasShown)
 	{
 		Debug.Log("On Video Finished");
-		if ((Object)GameObject.Find("BGMusic"))
+		if (GameObject.Find("BGMusic"))
 			GameObject.Find("BGMusic").audio.Play();
 	}
 
