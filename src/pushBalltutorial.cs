@@ -81,9 +81,8 @@ public class pushBalltutorial : MonoBehaviour
 			rigidbody.WakeUp();
 			// Only x is restored to the value stored in Start; y and z keep wherever the ball
 			// ended up.
-			float startX = ballStartPosX;
 			Vector3 position = transform.position;
-			position.x = startX;
+			position.x = ballStartPosX;
 			transform.position = position;
 			yield return new WaitForSeconds(3);
 			fadeOut.SendMessage("hide");

@@ -25,14 +25,12 @@ public class scaleCounter2D : MonoBehaviour
 		{
 			if (!(curScale <= 0))
 			{
-				float newX = transform.position.x + scaleFactor;
 				Vector3 position = transform.position;
-				position.x = newX;
+				position.x += scaleFactor;
 				transform.position = position;
 				// Alpha drops by 0.012 per frame, so full alpha fades out in about 83 frames.
-				float newAlpha = guiText.material.color.a - scaleFactor * 2;
 				Color color = guiText.material.color;
-				color.a = newAlpha;
+				color.a -= scaleFactor * 2;
 				guiText.material.color = color;
 			}
 		}
@@ -44,8 +42,6 @@ public class scaleCounter2D : MonoBehaviour
 		guiText.fontSize = 250;
 		Vector3 position = transform.position;
 		position.y = 0.5f;
-		transform.position = position;
-		position = transform.position;
 		position.x = 0.6f;
 		transform.position = position;
 		Color color = guiText.material.color;
@@ -57,13 +53,8 @@ public class scaleCounter2D : MonoBehaviour
 		if ("YOU ROCK!" == curText)
 		{
 			guiText.fontSize = 70;
-			position = transform.position;
-			position.y = 0.5f;
-			transform.position = position;
-			position = transform.position;
 			position.x = 0.2f;
 			transform.position = position;
-			color = guiText.material.color;
 			color.a = 2;
 			guiText.material.color = color;
 		}
