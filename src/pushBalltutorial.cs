@@ -37,14 +37,14 @@ public class pushBalltutorial : MonoBehaviour
 		power = 300f;
 	}
 
-	public virtual new IEnumerator Start()
+	public virtual IEnumerator Start()
 	{
 		ballStartPosX = transform.position.x;
 		yield return new WaitForSeconds(1);
 		StartCoroutine_Auto(timeLine());
 	}
 
-	public virtual new void FixedUpdate()
+	public virtual void FixedUpdate()
 	{
 
 	}
@@ -168,7 +168,7 @@ public class pushBalltutorial : MonoBehaviour
 		button.SendMessage("hide");
 	}
 
-	public virtual new void Main()
+	public virtual void Main()
 	{
 
 	}

@@ -39,7 +39,7 @@ public class resolution : MonoBehaviour
 		res = "_large";
 	}
 
-	public virtual new void Awake()
+	public virtual void Awake()
 	{
 		if (LAGscreen && Application.platform == RuntimePlatform.Android)
 		{
@@ -52,7 +52,7 @@ public class resolution : MonoBehaviour
 		}
 	}
 
-	public virtual new IEnumerator Start()
+	public virtual IEnumerator Start()
 	{
 		// Waits two frames before routing, so objects in the scene finish Awake and Start first.
 		yield return null;
@@ -137,12 +137,12 @@ public class resolution : MonoBehaviour
 		}
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 
 	}
 
-	public virtual new void Main()
+	public virtual void Main()
 	{
 
 	}

@@ -32,7 +32,7 @@ public class revMob : MonoBehaviour
 		APP_IDS = new Dictionary<string, string>();
 	}
 
-	public virtual new IEnumerator Start()
+	public virtual IEnumerator Start()
 	{
 		// With ads off the behaviour removes itself and shows nothing.
 		if (EncryptedPlayerPrefs.GetInt("DONTSHOWADS") == 1)
@@ -88,7 +88,7 @@ public class revMob : MonoBehaviour
 		AdBuddizManager.didHideAd -= DidHideAd;
 	}
 
-	public virtual new void OnGUI()
+	public virtual void OnGUI()
 	{
 		if (revmob == null)
 		{
@@ -98,7 +98,7 @@ public class revMob : MonoBehaviour
 		}
 	}
 
-	public virtual new IEnumerator showFullscreenAd()
+	public virtual IEnumerator showFullscreenAd()
 	{
 		print("!!!!!!!!!!!showADS: " + showADS + " DONTSHOWADS: " + EncryptedPlayerPrefs.GetInt("DONTSHOWADS") + " FullscreenAdsCount: " + PlayerPrefs.GetInt("FullscreenAdsCount"));
 		if (EncryptedPlayerPrefs.GetInt("DONTSHOWADS") == 1)
@@ -247,7 +247,7 @@ public class revMob : MonoBehaviour
 
 	}
 
-	public virtual new void Main()
+	public virtual void Main()
 	{
 		APP_IDS["Android"] = "YOUR_REVMOB_APP_ID";
 	}

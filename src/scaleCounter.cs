@@ -26,7 +26,7 @@ public class scaleCounter : MonoBehaviour
 	/// Hides the counter by moving it to y = -30, below the visible GUI range, rather than
 	/// disabling it.
 	/// </summary>
-	public virtual new void hide()
+	public virtual void hide()
 	{
 		Vector3 position = transform.position;
 		position.y = -30;
@@ -36,14 +36,14 @@ public class scaleCounter : MonoBehaviour
 	/// <summary>
 	/// Brings the counter back to the y stored in posY.
 	/// </summary>
-	public virtual new void show()
+	public virtual void show()
 	{
 		Vector3 position = transform.position;
 		position.y = posY;
 		transform.position = position;
 	}
 
-	public virtual new void Main()
+	public virtual void Main()
 	{
 	}
 }

@@ -17,7 +17,7 @@ public class scaleCounter2D : MonoBehaviour
 		scaleFactor = 0.006f;
 	}
 
-	public virtual new void Update()
+	public virtual void Update()
 	{
 		// curScale is never changed here, so once started the text keeps drifting right and fading
 		// every frame until flagStopScale is called.
@@ -36,7 +36,7 @@ public class scaleCounter2D : MonoBehaviour
 		}
 	}
 
-	public virtual new void flagStartScale(string curText)
+	public virtual void flagStartScale(string curText)
 	{
 		guiText.text = curText;
 		guiText.fontSize = 250;
@@ -63,7 +63,7 @@ public class scaleCounter2D : MonoBehaviour
 	/// <summary>
 	/// Moves the text off screen and stops the per-frame drift and fade.
 	/// </summary>
-	public virtual new void flagStopScale()
+	public virtual void flagStopScale()
 	{
 		Vector3 position = transform.position;
 		position.y = -30;
@@ -71,7 +71,7 @@ public class scaleCounter2D : MonoBehaviour
 		flagStartScaleDown = false;
 	}
 
-	public virtual new void Main()
+	public virtual void Main()
 	{
 	}
 }
