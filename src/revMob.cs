@@ -46,21 +46,21 @@ public class revMob : MonoBehaviour
 		// Random.Range with ints excludes the upper bound, so counter is 1 or 2.
 		int counter = Random.Range(1, 3);
 		print("!!!!!!_counter: " + counter);
-		if (PlayerPrefs.GetInt("FullscreenAdsCount") >= counter && !("START" == Application.loadedLevelName) && !("sModes" == Application.loadedLevelName) && !("sAllLevels" == Application.loadedLevelName) && !("sUpgrades" == Application.loadedLevelName) && !("sMissions" == Application.loadedLevelName) && !("sGarage" == Application.loadedLevelName) && !("sReward" == Application.loadedLevelName) && !("sBank" == Application.loadedLevelName) && !("sPrizes" == Application.loadedLevelName) && !("sRewardPrize" == Application.loadedLevelName) && !("sMultiplayer" == Application.loadedLevelName) && !("sCredits" == Application.loadedLevelName) && !("sAchievements" == Application.loadedLevelName) && !("sFuelTutorial" == Application.loadedLevelName) && !("sSkip" == Application.loadedLevelName) && !("sFreeZeds" == Application.loadedLevelName))
+		if (PlayerPrefs.GetInt("FullscreenAdsCount") >= counter && "START" != Application.loadedLevelName && "sModes" != Application.loadedLevelName && "sAllLevels" != Application.loadedLevelName && "sUpgrades" != Application.loadedLevelName && "sMissions" != Application.loadedLevelName && "sGarage" != Application.loadedLevelName && "sReward" != Application.loadedLevelName && "sBank" != Application.loadedLevelName && "sPrizes" != Application.loadedLevelName && "sRewardPrize" != Application.loadedLevelName && "sMultiplayer" != Application.loadedLevelName && "sCredits" != Application.loadedLevelName && "sAchievements" != Application.loadedLevelName && "sFuelTutorial" != Application.loadedLevelName && "sSkip" != Application.loadedLevelName && "sFreeZeds" != Application.loadedLevelName)
 		{
 			showADS = true;
 			float chance = Random.Range(0, 1f);
 			// The chance thresholds are tested from highest down: above 0.9 gives AdColony, 0.5 to
 			// 0.9 gives AdLooper, 0.2 to 0.5 gives AdBuddiz, and the rest gives RevMob only if it
 			// has already started.
-			if (!(chance <= 0.9f))
+			if (chance > 0.9f)
 			{
 				showAdColonyAds = true;
 				AdColony.OnVideoFinished = OnVideoFinished;
 			}
-			else if (!(chance <= 0.5f))
+			else if (chance > 0.5f)
 				showAdLooper = true;
-			else if (!(chance <= 0.2f))
+			else if (chance > 0.2f)
 				showAdBuddiz = true;
 			else if (revmob != null)
 				showRevMob = true;
@@ -152,7 +152,7 @@ public class revMob : MonoBehaviour
 		// count resets to 1, otherwise the count goes up by one.
 		if (PlayerPrefs.GetInt("AdsCountOnStart", 0) >= threshold)
 		{
-			if (!(Random.Range(0, 1f) <= 0.85f))
+			if (Random.Range(0, 1f) > 0.85f)
 			{
 				AdColony.OnVideoFinished = OnVideoFinished;
 				if (AdColony.IsVideoAvailable("YOUR_ADCOLONY_ZONE_ID"))
@@ -170,7 +170,7 @@ public class revMob : MonoBehaviour
 			}
 			else if (AdBuddizBinding.isReadyToShowAd())
 				AdBuddizBinding.showAd();
-			else if (revmob != null && !(Random.Range(0, 1f) >= 0.3f))
+			else if (revmob != null && Random.Range(0, 1f) < 0.3f)
 				revmob.ShowFullscreen();
 			else
 				AdLooperAndroid.showAd("interstitial", 10);

@@ -23,7 +23,7 @@ public class scaleCounter2D : MonoBehaviour
 		// every frame until flagStopScale is called.
 		if (flagStartScaleDown)
 		{
-			if (!(curScale <= 0))
+			if (curScale > 0)
 			{
 				Vector3 position = transform.position;
 				position.x += scaleFactor;
